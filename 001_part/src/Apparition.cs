@@ -44,12 +44,12 @@ public class Apparition : MonoBehaviour
             if (time3 < 0)// attendant le bon moment... *-*
             {
                 timer2 = false;//on d√©sactive le timer 
-                time3 = time4;//on remet le temps
                 // Each speed-up cuts the spawn gap by 0.05 s, so from 1 s it takes about 17 steps
                 // to reach the 0.15 floor.
                 time2 -= 0.05f;//on raccourcie le temps entre les spawn
                 // Each wait between speed-ups is 1.5 s longer than the last: 7, 8.5, 10 and so on.
                 time4 += 1.5f;//on augmente le temps avant le changement de rythme
+                time3 = time4;//on remet le temps
                 timer2 = true;//on r√©active le timer
             }
         }

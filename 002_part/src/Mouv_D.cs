@@ -4,6 +4,8 @@ using System;
 [Serializable]
 public partial class Mouv_D : MonoBehaviour
 {
+    public Transform Player;
+    public bool Check;
     public Mouv_D() {}
     public virtual void Start() {}
     public virtual void Update()

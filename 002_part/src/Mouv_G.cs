@@ -4,6 +4,8 @@ using System;
 [Serializable]
 public partial class Mouv_G : MonoBehaviour
 {
+    public Transform Player;
+    public bool Check;
     public Mouv_G() {}
     public virtual void Start() {}
     public virtual void Update()
