@@ -164,15 +164,15 @@ public static class Engine
         Wake();
         foreach (var g in Live())
             foreach (var m in g.parts.OfType<MonoBehaviour>()) Call(m, "Update");
-        foreach (var g in Live().Where(g => g.GetComponent<Rigidbody2D>() != null))
+        foreach (var g in Live())
         {
-            var b = g.GetComponent<Rigidbody2D>();
+            if (g.GetComponent<Rigidbody2D>() is not Rigidbody2D b) continue;
             b.fall += 9.81f * dt;
             g.transform.position -= new Vector3(0, b.fall * dt, 0);
-            var c = g.GetComponent<Collider2D>();
-            foreach (var o in Live().Where(o => o != g && c != null && o.GetComponent<Collider2D>() != null))
+            if (g.GetComponent<Collider2D>() is not Collider2D c) continue;
+            foreach (var o in Live().Where(o => o != g))
             {
-                var d = o.GetComponent<Collider2D>();
+                if (o.GetComponent<Collider2D>() is not Collider2D d) continue;
                 Vector3 p = o.transform.position - g.transform.position;
                 if (p.x * p.x + p.y * p.y >= 1) c.touching.Remove(d);
                 else if (c.touching.Add(d))
