@@ -10,8 +10,7 @@ public partial class Mouv_D : MonoBehaviour
     public virtual void Start() {}
     public virtual void Update()
     {
-        bool a = true;
-        if (Check == a)
+        if (Check)
         {
             // Scaling by Time.deltaTime keeps speed at 10 units per second whatever the frame
             // rate, e.g. 0.1667 at 60 fps.

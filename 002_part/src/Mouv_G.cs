@@ -10,8 +10,7 @@ public partial class Mouv_G : MonoBehaviour
     public virtual void Start() {}
     public virtual void Update()
     {
-        bool a = true;
-        if (Check == a)
+        if (Check)
         {
             // Mirrors the right button: 10 units per second leftward, independent of frame rate.
             Player.position = Player.position - (Vector3)(Vector2.right * 10 * Time.deltaTime);
