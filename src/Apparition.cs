@@ -31,7 +31,7 @@ public class Apparition : MonoBehaviour
             {
                 timer = false;//on d√©sactive le timer 
                 time = time2;//on remet le temps
-                // Balls start between x -4.5 and 4.5 and at height 10 to 20, well above view.
+                // Balls start between x -4.5 and 4.5 and at a whole height from 10 to 19, well above view.
                 Instantiate(balle, new Vector3(Random.Range(-4.5f, 4.5f), Random.Range(10, 20), 0), Quaternion.identity);//on spawn la balle
                 Score.point += 1;//+1 au score
                 timer = true;//on r√©active le timer
